@@ -105,7 +105,7 @@ public class Data_地图格子 : MonoBehaviour
                     if(属性_存在单位[t].种植_底座)
                         状态_存在底座单位 = true;
                 }
-                else 属性_存在单位.Remove(属性_存在单位[t]);
+                else 属性_存在单位.RemoveAt(t --);
             }
         }
     }
