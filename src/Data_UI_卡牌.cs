@@ -98,7 +98,7 @@ public class Data_UI_卡牌 : MonoBehaviour
 
     void Start() // 启动时，判断是否使用了英语
     {
-        // The language swap runs once, at Start, and covers only these four texts. Changing the
+        // The language swap runs once, at Start, and covers these five texts. Changing the
         // setting later affects only new instances.
         if (PlayerPrefs.GetInt("设置_英语", 0) == 1)
         {
@@ -106,6 +106,7 @@ public class Data_UI_卡牌 : MonoBehaviour
             卡牌介绍_种族 = 卡牌介绍_种族_En;
             卡牌介绍_伤害 = 卡牌介绍_伤害_En;
             卡牌介绍_简介 = 卡牌介绍_简介_En;
+            卡牌介绍_词条 = 卡牌介绍_词条_En;
         }
     }
 
