@@ -11,7 +11,6 @@ namespace Spine
 
     public class TrackEntry
     {
-        public int TrackIndex;
         public string Animation;
         public bool Loop;
     }
@@ -26,7 +25,7 @@ namespace Spine
 
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
-            return tracks[trackIndex] = new TrackEntry { TrackIndex = trackIndex, Animation = animationName, Loop = loop };
+            return tracks[trackIndex] = new TrackEntry { Animation = animationName, Loop = loop };
         }
 
         public TrackEntry GetCurrent(int trackIndex) => tracks.TryGetValue(trackIndex, out TrackEntry entry) ? entry : null;
