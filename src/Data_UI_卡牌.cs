@@ -656,46 +656,46 @@ public class Data_UI_卡牌 : MonoBehaviour
                     }
 
                     // 生命值/护甲/防具-生命值/防具-护甲/攻击力
-                    if (管理器.沙盒_输入框_生命值.text != "")
+                    if (float.TryParse(管理器.沙盒_输入框_生命值.text, out float 生命值))
                     {
-                        // float.Parse uses the current culture and throws on text that is not a
-                        // number. Only empty text is skipped, and empty keeps the prefab's value.
-                        新单位.抗性_生命值_上限 = float.Parse(管理器.沙盒_输入框_生命值.text);
+                        // float.TryParse uses the current culture. Empty text, or text that is not
+                        // a number, is skipped and keeps the prefab's value.
+                        新单位.抗性_生命值_上限 = 生命值;
                         // Both current and maximum health are set, so the unit starts at full
                         // health.
-                        新单位.抗性_生命值 = float.Parse(管理器.沙盒_输入框_生命值.text);
+                        新单位.抗性_生命值 = 生命值;
                     }
 
-                    if (管理器.沙盒_输入框_防御.text != "")
+                    if (float.TryParse(管理器.沙盒_输入框_防御.text, out float 护甲))
                     {
-                        新单位.抗性_护甲 = float.Parse(管理器.沙盒_输入框_防御.text);
+                        新单位.抗性_护甲 = 护甲;
                     }
 
-                    if (管理器.沙盒_输入框_防具生命值.text != "")
+                    if (float.TryParse(管理器.沙盒_输入框_防具生命值.text, out float 防具生命值))
                     {
-                        新单位.抗性_防具_生命值上限 = float.Parse(管理器.沙盒_输入框_防具生命值.text);
-                        新单位.抗性_防具_生命值 = float.Parse(管理器.沙盒_输入框_防具生命值.text);
+                        新单位.抗性_防具_生命值上限 = 防具生命值;
+                        新单位.抗性_防具_生命值 = 防具生命值;
                     }
 
-                    if (管理器.沙盒_输入框_防具防御.text != "")
+                    if (float.TryParse(管理器.沙盒_输入框_防具防御.text, out float 防具护甲))
                     {
-                        新单位.抗性_防具_护甲 = float.Parse(管理器.沙盒_输入框_防具防御.text);
+                        新单位.抗性_防具_护甲 = 防具护甲;
                     }
 
-                    if (管理器.沙盒_输入框_攻击力.text != "")
+                    if (float.TryParse(管理器.沙盒_输入框_攻击力.text, out float 攻击力))
                     {
-                        新单位.攻击_伤害 = float.Parse(管理器.沙盒_输入框_攻击力.text);
+                        新单位.攻击_伤害 = 攻击力;
                     }
 
                     // 经验值/尺寸
-                    if (管理器.沙盒_输入框_经验值.text != "")
+                    if (float.TryParse(管理器.沙盒_输入框_经验值.text, out float 经验值))
                     {
-                        新单位.经验_经验值 = float.Parse(管理器.沙盒_输入框_经验值.text);
+                        新单位.经验_经验值 = 经验值;
                     }
 
-                    if (管理器.沙盒_输入框_尺寸.text != "")
+                    if (float.TryParse(管理器.沙盒_输入框_尺寸.text, out float 尺寸))
                     {
-                        新单位.属性_尺寸 = float.Parse(管理器.沙盒_输入框_尺寸.text);
+                        新单位.属性_尺寸 = 尺寸;
                     }
 
                 }
@@ -805,42 +805,42 @@ public class Data_UI_卡牌 : MonoBehaviour
                     }
 
                     // 生命值/护甲/防具-生命值/防具-护甲/攻击力
-                    if (管理器.沙盒_输入框_生命值.text != "")
+                    if (float.TryParse(管理器.沙盒_输入框_生命值.text, out float 生命值))
                     {
-                        升级单位.抗性_生命值_上限 = float.Parse(管理器.沙盒_输入框_生命值.text);
-                        升级单位.抗性_生命值 = float.Parse(管理器.沙盒_输入框_生命值.text);
+                        升级单位.抗性_生命值_上限 = 生命值;
+                        升级单位.抗性_生命值 = 生命值;
                     }
 
-                    if (管理器.沙盒_输入框_防御.text != "")
+                    if (float.TryParse(管理器.沙盒_输入框_防御.text, out float 护甲))
                     {
-                        升级单位.抗性_护甲 = float.Parse(管理器.沙盒_输入框_防御.text);
+                        升级单位.抗性_护甲 = 护甲;
                     }
 
-                    if (管理器.沙盒_输入框_防具生命值.text != "")
+                    if (float.TryParse(管理器.沙盒_输入框_防具生命值.text, out float 防具生命值))
                     {
-                        升级单位.抗性_防具_生命值上限 = float.Parse(管理器.沙盒_输入框_防具生命值.text);
-                        升级单位.抗性_防具_生命值 = float.Parse(管理器.沙盒_输入框_防具生命值.text);
+                        升级单位.抗性_防具_生命值上限 = 防具生命值;
+                        升级单位.抗性_防具_生命值 = 防具生命值;
                     }
 
-                    if (管理器.沙盒_输入框_防具防御.text != "")
+                    if (float.TryParse(管理器.沙盒_输入框_防具防御.text, out float 防具护甲))
                     {
-                        升级单位.抗性_防具_护甲 = float.Parse(管理器.沙盒_输入框_防具防御.text);
+                        升级单位.抗性_防具_护甲 = 防具护甲;
                     }
 
-                    if (管理器.沙盒_输入框_攻击力.text != "")
+                    if (float.TryParse(管理器.沙盒_输入框_攻击力.text, out float 攻击力))
                     {
-                        升级单位.攻击_伤害 = float.Parse(管理器.沙盒_输入框_攻击力.text);
+                        升级单位.攻击_伤害 = 攻击力;
                     }
 
                     // 经验值/尺寸
-                    if (管理器.沙盒_输入框_经验值.text != "")
+                    if (float.TryParse(管理器.沙盒_输入框_经验值.text, out float 经验值))
                     {
-                        升级单位.经验_经验值 = float.Parse(管理器.沙盒_输入框_经验值.text);
+                        升级单位.经验_经验值 = 经验值;
                     }
 
-                    if (管理器.沙盒_输入框_尺寸.text != "")
+                    if (float.TryParse(管理器.沙盒_输入框_尺寸.text, out float 尺寸))
                     {
-                        升级单位.属性_尺寸 = float.Parse(管理器.沙盒_输入框_尺寸.text);
+                        升级单位.属性_尺寸 = 尺寸;
                     }
                 }
 
@@ -957,9 +957,9 @@ public class Data_UI_卡牌 : MonoBehaviour
                         }
 
                         // 攻击力          
-                        if (管理器.沙盒_输入框_攻击力.text != "")
+                        if (float.TryParse(管理器.沙盒_输入框_攻击力.text, out float 攻击力))
                         {
-                            单位_技能.攻击_伤害 = float.Parse(管理器.沙盒_输入框_攻击力.text);
+                            单位_技能.攻击_伤害 = 攻击力;
                         }
                     }
                 }
@@ -1115,10 +1115,10 @@ public class Data_UI_卡牌 : MonoBehaviour
         if (B == true)
         {
             // 取消之前选中
-            if (管理器.卡牌_选中卡牌 != null)
+            if (管理器.卡牌_选中卡牌 != null && 管理器.卡牌_选中卡牌 != this)
             {
                 // The old selection is cleared, which nulls the manager's field, before this card
-                // is stored below.
+                // is stored below. A card that is already selected stays selected.
                 管理器.卡牌_选中卡牌.事件_更改选中状态(false);
             }
             if (UI_图像_选择显示 != null)

@@ -46,7 +46,7 @@ public class Data_子弹主属性 : MonoBehaviour
     void Awake()
     {
         // The collider is only available here if it was assigned in the inspector; Start fetches
-        // it otherwise.
+        // it and reads the thickness otherwise.
         if(Data_Col != null)
             碰撞_碰撞箱厚度 = Data_Col.size.x;
     }
@@ -54,6 +54,8 @@ public class Data_子弹主属性 : MonoBehaviour
     void Start()
     {
         Data_Col = GetComponent<BoxCollider2D>();
+        if(Data_Col != null && 碰撞_碰撞箱厚度 == 0)
+            碰撞_碰撞箱厚度 = Data_Col.size.x;
         // A value of 0 means "not set", so a position preset by the spawner is kept.
         if(Data_Col != null && 碰撞_碰撞箱上位置 == 0)
             碰撞_碰撞箱上位置 = transform.position.x;

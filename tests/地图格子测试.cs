@@ -99,6 +99,7 @@ public class 地图格子测试
         卡.事件_点击();
         UI.沙盒_输入框_生命值.text = "500";
         UI.沙盒_输入框_尺寸.text = "2";
+        UI.沙盒_输入框_防御.text = "abc";
         UI.沙盒_选项框_无法移动.isOn = true;
         格子().事件_点击();
         Data_单位主属性 单位 = 找("豌豆射手");
@@ -109,6 +110,7 @@ public class 地图格子测试
         Assert.Equal(-1f, 单位.移动_前进方向);
         Assert.True(单位.属性_无法移动);
         Assert.Same(卡, UI.卡牌_选中卡牌);
+        Assert.Same(卡, UI.卡牌_上一张使用卡牌);
     }
 
     [Fact]
