@@ -273,7 +273,6 @@ public class Data_地图格子 : MonoBehaviour
 
     private bool 判断_标记()
     {
-        bool O = false;
         Manager_UI管理器 U = Manager_UI管理器.GetManager;
         // Some cards are placed onto an existing unit. 寒冰豌豆 and 双重豌豆 succeed over a 豌豆射手.
         // Otherwise they fall through to the normal slot rules. 咖啡豆 never falls through: it needs
@@ -334,22 +333,20 @@ public class Data_地图格子 : MonoBehaviour
             return true;
         if(U.卡牌_选中卡牌.种植_空中 && 属性_允许空中单位)
             return true;
-        return O;
+        return false;
     }
     /// <summary>
     /// Shovelling is allowed when any slot is occupied.
     /// </summary>
     private bool 判断_铲除()
     {
-        bool O = false;
-        Manager_UI管理器 U = Manager_UI管理器.GetManager;
         if(状态_存在普通单位)
             return true;
         if(状态_存在外壳单位)
             return true;
         if(状态_存在底座单位)
             return true;
-        return O;
+        return false;
     }
     /// <summary>
     /// Only the listed cards can upgrade. Every other name returns false.
